@@ -26,7 +26,7 @@ public class GolfBall : MonoBehaviour
     {
         // Determine the current hole index based on the scene name
         string currentScene = SceneManager.GetActiveScene().name;
-        // -1 means a non-scoring scene; every scoring branch below checks for it.
+        // -1 means a non-scoring scene: no stroke counts and the hole never completes.
         currentHoleIndex = GetCurrentHoleIndex(currentScene);
 
         // Ball positions are recorded only after the hole index, before any hit can move the ball.
@@ -56,8 +56,9 @@ public class GolfBall : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Check if the ball is hit by the golf club and if a stroke can be incremented
-        if (other.CompareTag("golfclub") && canIncrementStroke && currentHoleIndex >= 0)
+        // Check if the ball is hit by the golf club and if a stroke can be incremented; the
+        // tutorial's -1 lets the shot happen and AddStroke ignores it.
+        if (other.CompareTag("golfclub") && canIncrementStroke)
         {
             // Saved before the stroke, so an out-of-bounds reset returns the ball to where this
             // shot began.

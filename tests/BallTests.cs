@@ -5,6 +5,17 @@ using static Play;
 // Jobs 6 to 10: putting and scoring, out of bounds, rebound walls, finishing a hole, level buttons.
 public class BallTests
 {
+    // A shot that began at (1, 0.05, 4), half a second on.
+    static Host RollingShot()
+    {
+        Host host = Start("Level 1 PC");
+        Find("Ball").position = new Vector3(1, 0.05f, 4);
+        host.Run("touch golfclub");
+        Ball.velocity = new Vector3(0, 0, 3);
+        host.Run("wait 0.5");
+        return host;
+    }
+
     [Fact]
     public void ClubHeadSetsTheBallsVelocityAndAddsOneStroke()
     {
@@ -78,11 +89,7 @@ public class BallTests
     [Fact]
     public void OutOfBoundsPutsTheBallBackWhereTheShotBegan()
     {
-        Host host = Start("Level 1 PC");
-        Find("Ball").position = new Vector3(1, 0.05f, 4);
-        host.Run("touch golfclub");
-        Ball.velocity = new Vector3(0, 0, 3);
-        host.Run("wait 0.5");
+        Host host = RollingShot();
         host.Run("touch boundary");
         Assert.True(Shown("OutOfBoundsText"));
         Assert.False(Shown("InstructionsText"));
@@ -158,11 +165,7 @@ public class BallTests
     [Fact]
     public void LevelButtonsResetTheShotAndTheGameAndLeaveToTheMenu()
     {
-        Host host = Start("Level 1 PC");
-        Find("Ball").position = new Vector3(1, 0.05f, 4);
-        host.Run("touch golfclub");
-        Ball.velocity = new Vector3(0, 0, 3);
-        host.Run("wait 0.5");
+        Host host = RollingShot();
         host.Run("click ResetShot");
         Near(new Vector3(1, 0.05f, 4), Find("Ball").position);
 

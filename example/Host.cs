@@ -70,10 +70,6 @@ public class Host
             case "axis":
                 // An axis name may have a space, as "Mouse X" has.
                 string axis = string.Join(" ", words.Skip(1).Take(words.Length - 3));
-                if (!new[] { "Horizontal", "Vertical", "Mouse X", "Mouse Y" }.Contains(axis))
-                {
-                    throw new ArgumentException(axis);
-                }
                 Input.SetAxis(axis, Number(words[words.Length - 2]));
                 Frames(Number(words[words.Length - 1]));
                 Input.SetAxis(axis, 0f);

@@ -13,10 +13,7 @@ using Xunit;
 /// </summary>
 public static class Play
 {
-    public static Host Start(string sceneName, TextWriter output = null)
-    {
-        return new Host(sceneName, output ?? new StringWriter());
-    }
+    public static Host Start(string sceneName) => new Host(sceneName, new StringWriter());
 
     public static string Scene => SceneManager.GetActiveScene().name;
 

@@ -129,6 +129,8 @@ namespace UnityEngine
         // The number of keys.
         public int length => keys.Length;
 
+        public Keyframe this[int index] => keys[index];
+
         // Linear between keys; the end values hold outside them.
         public float Evaluate(float time)
         {

@@ -68,10 +68,12 @@ public class MenuTests
             host.Run("wait 0.02");
             heights.Add(Find("StartButton").position.y);
         }
-        Assert.InRange(heights.Min(), 0.999f, 1.001f);
+        // Frames of 0.02 s may miss the curve's low point by 0.01 s.
+        Assert.InRange(heights.Min(), 0.999f, 1.005f);
         Assert.InRange(heights.Max(), 1.09f, 1.101f);
         int rises = Enumerable.Range(1, heights.Count - 1).Count(i => heights[i - 1] < 1.05f && heights[i] >= 1.05f);
-        Assert.True(rises >= 2, $"{rises} bobs");
+        // A bob each 0.47 s, the curve's span: 14 or more in 7 s.
+        Assert.True(rises >= 14, $"{rises} bobs");
     }
 
     [Fact]

@@ -3,9 +3,9 @@ using UnityEngine;
 public class CameraController : MonoBehaviour
 {
     /// <summary>
-    /// Multiplied by deltaTime, so turning speed does not depend on frame rate.
+    /// Degrees per unit of mouse movement; the mouse delta is already per frame, so no deltaTime.
     /// </summary>
-    public float mouseSensitivity = 400f;
+    public float mouseSensitivity = 8f;
     private float xRotation = 0f;
     private float yRotation = 0f;
 
@@ -30,8 +30,8 @@ public class CameraController : MonoBehaviour
         // still.
         if (Cursor.lockState == CursorLockMode.Locked)
         {
-            float mouseX = Input.GetAxis("Mouse X") * mouseSensitivity * Time.deltaTime;
-            float mouseY = Input.GetAxis("Mouse Y") * mouseSensitivity * Time.deltaTime;
+            float mouseX = Input.GetAxis("Mouse X") * mouseSensitivity;
+            float mouseY = Input.GetAxis("Mouse Y") * mouseSensitivity;
 
             // Update the camera rotation based on mouse input
             xRotation -= mouseY;

@@ -12,6 +12,11 @@ public class PlayerTests
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         host.Run("axis Mouse X 1 0.1");
         Near(Quaternion.Euler(0, 40, 0) * new Vector3(0, 0, 1), Find("Main Camera").forward);
+        // The same mouse movement in a longer frame turns as far.
+        Input.SetAxis("Mouse X", 1f);
+        PlayerLoop.RunFrame(0.05f);
+        Input.SetAxis("Mouse X", 0f);
+        Near(Quaternion.Euler(0, 48, 0) * new Vector3(0, 0, 1), Find("Main Camera").forward);
 
         host.Run("axis Mouse Y -1 2");
         Near(new Vector3(0, -1, 0), Find("Main Camera").forward);

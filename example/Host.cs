@@ -117,12 +117,19 @@ public class Host
     }
 
     // The ball starts or stops touching the object with that tag; the contact's normal is its forward.
+    // As the engine's solver does first, a solid takes out the ball's motion along the normal.
     static void Touch(string tag, bool starts)
     {
         GameObject ball = GameObject.Find("Ball");
+        Rigidbody body = ball.GetComponent<Rigidbody>();
         Collider other = GameObject.FindWithTag(tag).GetComponent<Collider>();
+        Vector3 normal = other.transform.forward, arrived = body.velocity;
         string message = (other.isTrigger ? "OnTrigger" : "OnCollision") + (starts ? "Enter" : "Exit");
-        ball.SendMessage(message, other.isTrigger ? other : new Collision(other, other.transform.forward));
+        if (message == "OnCollisionEnter")
+        {
+            body.velocity = (arrived + Vector3.Reflect(arrived, normal)) / 2f;
+        }
+        ball.SendMessage(message, other.isTrigger ? other : new Collision(other, normal, -arrived));
     }
 
     // In a straight line, a step each frame, as a tracked controller or the headset moves.

@@ -135,9 +135,10 @@ public class GolfBall : MonoBehaviour
         if(collision.collider.tag == "rebound")
         {
             Rigidbody ballRigidbody = GetComponent<Rigidbody>();
-            // Only the first contact's normal is used for the bounce.
+            // Only the first contact's normal is used for the bounce; the engine has already
+            // resolved the contact, so the bounce starts from the velocity the ball arrived with.
             ContactPoint contactPoint = collision.GetContact(0);
-            Vector3 reflectedVelocity = Vector3.Reflect(ballRigidbody.velocity, contactPoint.normal);
+            Vector3 reflectedVelocity = Vector3.Reflect(-collision.relativeVelocity, contactPoint.normal);
             // Example: a 4 m/s hit leaves the rebound at 3 m/s.
             ballRigidbody.velocity = reflectedVelocity * 0.75f;
         }

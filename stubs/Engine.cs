@@ -180,14 +180,18 @@ namespace UnityEngine
     {
         readonly ContactPoint contact;
 
-        // For the host: the ball touching a collider, with the contact's normal.
-        public Collision(Collider collider, Vector3 normal)
+        // For the host: the ball touching a collider, with the contact's normal and the collider's
+        // velocity less the ball's from before the contact.
+        public Collision(Collider collider, Vector3 normal, Vector3 relativeVelocity)
         {
             this.collider = collider;
             contact.normal = normal;
+            this.relativeVelocity = relativeVelocity;
         }
 
         public Collider collider { get; }
+
+        public Vector3 relativeVelocity { get; }
 
         public ContactPoint GetContact(int index) => contact;
     }

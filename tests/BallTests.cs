@@ -94,7 +94,7 @@ public class BallTests
         Assert.True(Shown("OutOfBoundsText"));
         Assert.False(Shown("InstructionsText"));
         host.Run("wait 1.9");
-        Assert.True(Ball.velocity.z > 0f);
+        Assert.True(Find("Ball").position.z > 5f);
         host.Run("wait 0.1");
         Near(new Vector3(1, 0.05f, 4), Find("Ball").position);
         Near(Vector3.zero, Ball.velocity);

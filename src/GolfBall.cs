@@ -33,7 +33,7 @@ public class GolfBall : MonoBehaviour
         startBallPos = this.transform.position;
         prevBallPos = startBallPos;
 
-        // Existing code to ignore collision between the ball and the putter
+        // Ignore collision between the ball and the putter
         Collider[] ballColliders = GetComponents<Collider>();  // Get all colliders on the ball
         Collider putterCollider = golfPutter.GetComponent<Collider>();
 

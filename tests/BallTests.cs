@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 6 to 10: putting and scoring, out of bounds, rebound walls, finishing a hole, level buttons.
+// Putting and scoring, out of bounds, rebound walls, finishing a hole, level buttons.
 public class BallTests
 {
     // A shot that began at (1, 0.05, 4), half a second on.

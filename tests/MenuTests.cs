@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 using static Play;
 
-// Jobs 1, 2 and 11: the menus and the end-of-round scoreboard.
+// The menus and the end-of-round scoreboard.
 public class MenuTests
 {
     [Fact]

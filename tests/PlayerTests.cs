@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 3, 4 and 5: looking around and pausing, walking and going to the ball, swinging the club.
+// Looking around and pausing, walking and going to the ball, swinging the club.
 public class PlayerTests
 {
     [Fact]

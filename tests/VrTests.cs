@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 12 to 16: hand animation, taking the rig to the ball, putting by hand, tutorial pages and
-// upright panels.
+// Hand animation, taking the rig to the ball, putting by hand, tutorial pages and upright panels.
 public class VrTests
 {
     [Fact]

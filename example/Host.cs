@@ -125,7 +125,7 @@ public class Host
         Collider other = GameObject.FindWithTag(tag).GetComponent<Collider>();
         Vector3 normal = other.transform.forward, arrived = body.velocity;
         string message = (other.isTrigger ? "OnTrigger" : "OnCollision") + (starts ? "Enter" : "Exit");
-        if (message == "OnCollisionEnter")
+        if (starts && !other.isTrigger)
         {
             body.velocity = (arrived + Vector3.Reflect(arrived, normal)) / 2f;
         }
